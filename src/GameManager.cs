@@ -42,6 +42,7 @@ public class GameManager : MonoBehaviour {
             case GameStatus.GameStatus_PAUSE:
                 break;
             case GameStatus.GameStatus_PLAYING:
+                ResumeGame();
                 break;
             case GameStatus.GameStatus_GAMEOVER:
                 GameOver();

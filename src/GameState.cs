@@ -86,7 +86,7 @@ public class GameState
 
 public class StateSync : MonoBehaviour
 {
-	private const string ip = "203.0.113.24";
+	public static string ip = "203.0.113.24"; // the master server; a run may point it elsewhere
 
 	public static string path; // persistent storage path for application
 
