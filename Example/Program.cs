@@ -117,11 +117,16 @@ public static class Program
         Engine.Frame();
     }
 
+    public static GameObject[] Panels()
+    {
+        var ui = UIController.Instance;
+        return new[] { ui.mainMenuPanel, ui.gamePlayPanel, ui.pauseScreenPanel, ui.gameOverPanel, ui.helpPanel };
+    }
+
     public static string Status()
     {
         var ui = UIController.Instance;
-        var panels = new[] { ui.mainMenuPanel, ui.gamePlayPanel, ui.pauseScreenPanel, ui.gameOverPanel, ui.helpPanel };
-        return string.Join(" | ", "panel " + string.Join(",", panels.Where(p => p.activeSelf).Select(p => p.name)),
+        return string.Join(" | ", "panel " + string.Join(",", Panels().Where(p => p.activeSelf).Select(p => p.name)),
             GameManager.Instance.curGameStatus.ToString().Replace("GameStatus_", ""),
             "time scale " + Time.timeScale, "health " + health.health.ToString("0.##", CultureInfo.InvariantCulture),
             "blood " + blood.color.a.ToString("0.#", CultureInfo.InvariantCulture),

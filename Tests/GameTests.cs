@@ -27,12 +27,7 @@ public class GameTests
 
     int Count(string text) => log.ToString().Split('\n').Count(line => line.Contains(text));
 
-    static string Panel()
-    {
-        var ui = UIController.Instance;
-        var panels = new[] { ui.mainMenuPanel, ui.gamePlayPanel, ui.pauseScreenPanel, ui.gameOverPanel, ui.helpPanel };
-        return Assert.Single(panels, p => p.activeSelf).name;
-    }
+    static string Panel() => Assert.Single(Program.Panels(), p => p.activeSelf).name;
 
     static GameManager.GameStatus Status => GameManager.Instance.curGameStatus;
     static EnemyAudio Music => Program.enemyAudio.GetComponent<EnemyAudio>();

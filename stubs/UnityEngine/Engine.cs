@@ -39,8 +39,10 @@ namespace UnityEngine
 
         internal static List<GameObject> Live() => objects.Where(g => g.activeInHierarchy).ToList();
 
+        internal static List<Component> LiveComponents() => Live().SelectMany(g => g.components).ToList();
+
         static IEnumerable<MonoBehaviour> Scripts(Func<MonoBehaviour, bool> which) =>
-            Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()
+            LiveComponents().OfType<MonoBehaviour>().ToList()
                 .Where(b => !b.destroyed && b.gameObject.activeInHierarchy && which(b));
 
         public static void Frame()

@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            var found = Engine.Live().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+            var found = Engine.LiveComponents().Where(type.IsInstanceOfType).ToArray();
             var typed = Array.CreateInstance(type, found.Length);
             Array.Copy(found, typed, found.Length);
             return (Object[])typed;

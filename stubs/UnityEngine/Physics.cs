@@ -30,12 +30,12 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
             hitInfo = default;
-            foreach (var collider in Engine.Live().SelectMany(g => g.components).OfType<Collider>())
+            foreach (var collider in Engine.LiveComponents().OfType<Collider>())
             {
                 Vector3 toCentre = collider.transform.position - origin;
                 float along = Vector3.Dot(toCentre, direction), radius2 = collider.radius * collider.radius;
-                float miss2 = Vector3.Dot(toCentre, toCentre) - along * along;
-                if (Vector3.Dot(toCentre, toCentre) <= radius2 || along < 0 || miss2 > radius2)
+                float centre2 = Vector3.Dot(toCentre, toCentre), miss2 = centre2 - along * along;
+                if (centre2 <= radius2 || along < 0 || miss2 > radius2)
                     continue;
                 float distance = along - System.MathF.Sqrt(radius2 - miss2);
                 if (hitInfo.collider == null || distance < hitInfo.distance)
