@@ -199,6 +199,7 @@ public class GameTests
         Assert.Single(Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>(), s => s.loop && s.clip.name == "menu music");
         Run("Audio StopMainMenuBG", "Audio PlayCoin");
         Assert.Equal(1, Count("stop menu music"));
+        Assert.DoesNotContain(Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>(), s => s.loop);
         Assert.Single(Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>(), s => !s.loop && s.clip.name == "coin");
         Run("wait 1");
         Assert.DoesNotContain(Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>(), s => s.clip.name == "coin");

@@ -70,7 +70,7 @@ public class AudioManager : MonoBehaviour {
 
 	public static AudioManager SharedInstance(){
 		if(Instance==null){
-			Instance =new AudioManager();
+			Instance =new GameObject("AudioManager").AddComponent<AudioManager>();
 		}
 		return Instance;
 	}

@@ -54,7 +54,7 @@ public class EnemyAudio : MonoBehaviour {
     /// </summary>
     void EmptyMainList()
     {
-        for (int i = 0; i < closeEnemy.Count ; i++)
+        for (int i = closeEnemy.Count - 1; i >= 0 ; i--)
             if(closeEnemy[i] == null)
             {
                 closeEnemy.RemoveAt(i);

@@ -13,7 +13,7 @@ public class GameStateManager
 		// volume and music (float), mute (bool) and money (int64). LoadBF reads in this exact
 		// order, so both methods must change together.
 		try{
-			FileStream fd=File.Create(path);
+			using FileStream fd=File.Create(path);
 			BinaryWriter bw = new BinaryWriter(fd);
 			//Save the gameState
 			bw.Write(state != null);
@@ -42,7 +42,7 @@ public class GameStateManager
 		try{
 			
 			if(File.Exists(path)){
-				FileStream fd=File.Open(path,FileMode.Open);
+				using FileStream fd=File.Open(path,FileMode.Open);
 				BinaryReader br = new BinaryReader(fd);
 				// A leading false means a null state was saved, so null is returned.
 				if(br.ReadBoolean()){

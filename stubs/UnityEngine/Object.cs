@@ -13,9 +13,10 @@ namespace UnityEngine
         public string name = "";
         internal bool destroyed;
 
-        // A destroyed object compares equal to null and tests false, as in the engine.
-        public static bool operator ==(Object a, Object b) =>
-            ReferenceEquals(a, null) || a.destroyed ? ReferenceEquals(b, null) || b.destroyed : ReferenceEquals(a, b);
+        // A destroyed object, or a component made with new and so on no object, compares equal to
+        // null and tests false, as in the engine.
+        public static bool operator ==(Object a, Object b) => Gone(a) ? Gone(b) : ReferenceEquals(a, b);
+        static bool Gone(Object o) => ReferenceEquals(o, null) || o.destroyed || o is Component c && ReferenceEquals(c.gameObject, null);
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => o != null;
 
