@@ -149,7 +149,7 @@ public class GameTests
         Assert.Equal(1f, Program.blood.color.a);
         Assert.False(Program.fpsCamera.GetComponent<Gun>().enabled);
         Assert.False(Program.health.gunCamera.activeSelf);
-        var corpse = Object.FindObjectsOfType(typeof(SpineInfo)).Cast<SpineInfo>().Single(s => s.transform.position.z == 0);
+        var corpse = Object.FindObjectsOfType<SpineInfo>().Single(s => s.transform.position.z == 0);
         Assert.Same(corpse.head, Program.fpsCamera.transform.parent);
         Assert.Same(corpse.transform, corpse.head.parent);
         Run("wait 4.9");
@@ -196,13 +196,13 @@ public class GameTests
     public void MusicLoopsUntilStoppedEffectsPlayOnceAndNothingPlaysWithSoundOff()
     {
         Run("Audio PlayMainMenuBG");
-        Assert.Single(Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>(), s => s.loop && s.clip.name == "menu music");
+        Assert.Single(Object.FindObjectsOfType<AudioSource>(), s => s.loop && s.clip.name == "menu music");
         Run("Audio StopMainMenuBG", "Audio PlayCoin");
         Assert.Equal(1, Count("stop menu music"));
-        Assert.DoesNotContain(Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>(), s => s.loop);
-        Assert.Single(Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>(), s => !s.loop && s.clip.name == "coin");
+        Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), s => s.loop);
+        Assert.Single(Object.FindObjectsOfType<AudioSource>(), s => !s.loop && s.clip.name == "coin");
         Run("wait 1");
-        Assert.DoesNotContain(Object.FindObjectsOfType(typeof(AudioSource)).Cast<AudioSource>(), s => s.clip.name == "coin");
+        Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), s => s.clip.name == "coin");
         var other = new GameObject();
         AudioManager.SharedInstance().StopSound(other);
         Assert.True(other);

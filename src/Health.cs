@@ -51,7 +51,7 @@ public class Health : MonoBehaviour {
         Instance = this;
         isCreated = false;
         // Guns are collected once here; guns created later are not disabled on death.
-        guns = (Gun[])FindObjectsOfType(typeof(Gun));
+        guns = FindObjectsOfType<Gun>();
         health = maxHealth;
         guiColor = Color.white;
         myDamage = Damage.Instance;
@@ -129,7 +129,7 @@ public class Health : MonoBehaviour {
 
             if (!isCreated)
             {
-                GameObject copyOfPlayer = Instantiate(deadBody, FPSmain.transform.position, FPSmain.transform.rotation) as GameObject;
+                GameObject copyOfPlayer = Instantiate(deadBody, FPSmain.transform.position, FPSmain.transform.rotation);
                 // Reparenting the camera to the corpse head makes the view follow the falling
                 // body.
                 fpsCamera.transform.parent = copyOfPlayer.GetComponent<SpineInfo>().head;

@@ -33,26 +33,20 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 
         /// <summary>Copies the object with its children and components; references inside it point at the copies.</summary>
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var copies = new Dictionary<Object, Object>();
-            GameObject copy = ((GameObject)original).Copy(copies, null);
+            GameObject copy = ((GameObject)(Object)original).Copy(copies, null);
             foreach (var component in copies.Values.OfType<MonoBehaviour>())
                 foreach (var field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
                     if (field.GetValue(component) is Object value && copies.TryGetValue(value, out var inCopy))
                         field.SetValue(component, inCopy);
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return copy;
+            return (T)(Object)copy;
         }
 
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            var found = Engine.LiveComponents().Where(type.IsInstanceOfType).ToArray();
-            var typed = Array.CreateInstance(type, found.Length);
-            Array.Copy(found, typed, found.Length);
-            return (Object[])typed;
-        }
+        public static T[] FindObjectsOfType<T>() where T : Object => Engine.LiveComponents().OfType<T>().ToArray();
     }
 
     public class Component : Object
