@@ -26,8 +26,6 @@ public class GameStateManager
 				bw.Write(state.money);
 			}
 			bw.Flush();
-			fd.Close();
-			fd.Dispose();
 		}catch(System.Exception e){
 			Debug.Log(e);
 		}
@@ -55,8 +53,6 @@ public class GameStateManager
 				}else{
 					state = null;
 				}
-				fd.Close();
-				fd.Dispose();
 			}else{
 				state = null;
 			}
