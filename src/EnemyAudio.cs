@@ -8,7 +8,7 @@ public class EnemyAudio : MonoBehaviour {
     AudioSource source;
     private static EnemyAudio instance;
     List<GameObject> closeEnemy = new List<GameObject>();
-    float timetemp;
+    float lastCalmTime;
     public float waitTime =2;
     public static EnemyAudio Instance
     {
@@ -29,7 +29,7 @@ public class EnemyAudio : MonoBehaviour {
         source.clip = clip[0];
         currclip = clip[0];
         source.Play();
-        timetemp = Time.time;
+        lastCalmTime = Time.time;
 	}
 
     /// <summary>
@@ -66,9 +66,9 @@ public class EnemyAudio : MonoBehaviour {
         // With three or fewer enemies close, switches back to the calm clip at most once every
         // waitTime seconds (2 by default).
         if(closeEnemy.Count<=3)
-        if (Time.time > timetemp + waitTime)
+        if (Time.time > lastCalmTime + waitTime)
         {
-            timetemp = Time.time;
+            lastCalmTime = Time.time;
             ChangeClipDanger(clip[0]);
         }
 	}

@@ -117,7 +117,7 @@ public class Health : MonoBehaviour {
         }
         else if (health <= 0)
         {
-            //MEMO: GAME OVER
+            // Game over
             guiColor.a = 1f;
             foreach (Gun g in guns)
             {
