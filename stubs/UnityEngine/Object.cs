@@ -1,6 +1,5 @@
 // Stand-in for Unity's UnityEngine scene classes (Object, Component, Behaviour, MonoBehaviour,
 // GameObject, Transform): only the members the game calls, with the engine's rules its scripts rest on.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
